@@ -108,25 +108,31 @@ class BMPfile
     {
         using (FileStream fs = new FileStream(fileName, FileMode.Create, FileAccess.Write))
         {
-            byte[] header = new byte[54];
+            byte[] header = new byte[66];
 
             header[0] = 0x42;
             header[1] = 0x4D;
 
-            // 54 is the 14-byte file header plus the 40-byte info header; pixel data follows
-            // directly.
-            int fileSize = 54 + mapArray.Length;
+            // 66 is the 14-byte file header, the 40-byte info header and the three 4-byte colour
+            // masks; pixel data follows directly.
+            int fileSize = 66 + mapArray.Length;
             byte[] size = BitConverter.GetBytes(fileSize);
             Array.Copy(size, 0, header, 2, 4);
 
-            header[10] = 54;
+            header[10] = 66;
             header[14] = 40;
 
             setResoliution(header, sizeX_pixels, sizeY);
 
-            // Offset 26 is the plane count, which must be 1; offset 28 is 16 bits per pixel.
+            // Offset 26 is the plane count, which must be 1; offset 28 is 16 bits per pixel; 3 at
+            // offset 30 reads each pixel through the RGB565 red, green and blue masks at 54, 58, 62.
             header[26] = 1;
             header[28] = 16;
+            header[30] = 3;
+            header[55] = 0xF8;
+            header[58] = 0xE0;
+            header[59] = 0x07;
+            header[62] = 0x1F;
 
             fs.Write(header, 0, header.Length);
             fs.Write(mapArray, 0, mapArray.Length);

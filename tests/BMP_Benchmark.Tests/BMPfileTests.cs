@@ -5,7 +5,7 @@ namespace BMP_Benchmark.Tests;
 
 public class BMPfileTests
 {
-    // A 5 x 3 picture: rows of 10 pixel bytes pad to 12, so 36 bytes follow the 54-byte header.
+    // A 5 x 3 picture: rows of 10 pixel bytes pad to 12, so 36 bytes follow the 66-byte header.
     const int Width = 5, Height = 3, Row = 12;
 
     static byte[] Draw(Action<BMPfile> draw)
@@ -26,7 +26,7 @@ public class BMPfileTests
             {
                 int x = i / 2;
                 byte expected = x < Width && isSet(x, y) ? (byte)(i % 2 == 0 ? color & 0xFF : color >> 8) : (byte)0xFF;
-                Assert.True(expected == bmp[54 + y * Row + i], $"byte {i} of row {y}");
+                Assert.True(expected == bmp[66 + y * Row + i], $"byte {i} of row {y}");
             }
     }
 
@@ -42,16 +42,16 @@ public class BMPfileTests
             file.writePixel(0, -1, 0);
         });
 
-        Assert.Equal(54 + Row * Height, bmp.Length);
+        Assert.Equal(66 + Row * Height, bmp.Length);
         Assert.Equal("BM", System.Text.Encoding.ASCII.GetString(bmp, 0, 2));
-        Assert.Equal(54 + Row * Height, BitConverter.ToInt32(bmp, 2));
-        Assert.Equal(54, BitConverter.ToInt32(bmp, 10));
+        Assert.Equal(66 + Row * Height, BitConverter.ToInt32(bmp, 2));
+        Assert.Equal(66, BitConverter.ToInt32(bmp, 10));
         Assert.Equal(40, BitConverter.ToInt32(bmp, 14));
         Assert.Equal(Width, BitConverter.ToInt32(bmp, 18));
         Assert.Equal(Height, BitConverter.ToInt32(bmp, 22));
         Assert.Equal(1, BitConverter.ToInt16(bmp, 26));
         Assert.Equal(16, BitConverter.ToInt16(bmp, 28));
-        Assert.Equal(new byte[] { 0x34, 0x12 }, bmp[(54 + 2 * Row + 6)..(54 + 2 * Row + 8)]);
+        Assert.Equal(new byte[] { 0x34, 0x12 }, bmp[(66 + 2 * Row + 6)..(66 + 2 * Row + 8)]);
         AssertPixels(bmp, (x, y) => x == 3 && y == 2, 0x1234);
     }
 

@@ -45,7 +45,7 @@ public class ProgramTests
             previous = total;
         }
         Assert.Equal("Program finished", lines[23]);
-        Assert.Equal(50_000_054, length);
+        Assert.Equal(50_000_066, length);
         Assert.Equal("BM", System.Text.Encoding.ASCII.GetString(start));
     }
 }
