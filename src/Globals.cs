@@ -23,17 +23,17 @@ static class Globals
         int SinCos = 0
         )
     {
-        All.addtoSubOperationByName(Enum.Addition, Addition);
-        All.addtoSubOperationByName(Enum.Subtraction, Subtraction);
-        All.addtoSubOperationByName(Enum.Multiplication, Multiplication);
-        All.addtoSubOperationByName(Enum.Division, Division);
-        All.addtoSubOperationByName(Enum.bitShift, bitShift);
-        All.addtoSubOperationByName(Enum.byteOr, byteOr);
-        All.addtoSubOperationByName(Enum.byteAnd, byteAnd);
-        All.addtoSubOperationByName(Enum.Cast, Cast);
-        All.addtoSubOperationByName(Enum.Logical, Logical);
-        All.addtoSubOperationByName(Enum.Pow, Pow);
-        All.addtoSubOperationByName(Enum.SinCos, SinCos);
+        All.addtoSubOperationByName(SubOperation.Addition, Addition);
+        All.addtoSubOperationByName(SubOperation.Subtraction, Subtraction);
+        All.addtoSubOperationByName(SubOperation.Multiplication, Multiplication);
+        All.addtoSubOperationByName(SubOperation.Division, Division);
+        All.addtoSubOperationByName(SubOperation.bitShift, bitShift);
+        All.addtoSubOperationByName(SubOperation.byteOr, byteOr);
+        All.addtoSubOperationByName(SubOperation.byteAnd, byteAnd);
+        All.addtoSubOperationByName(SubOperation.Cast, Cast);
+        All.addtoSubOperationByName(SubOperation.Logical, Logical);
+        All.addtoSubOperationByName(SubOperation.Pow, Pow);
+        All.addtoSubOperationByName(SubOperation.SinCos, SinCos);
     }
     /// <summary>
     /// Reassigned per run in Main; callers read it at call time, never cache it.

@@ -2,31 +2,31 @@ namespace BMP_Benchmark;
 
 
 /// <summary>
-/// Tally of counted operations per kind; every Enum value starts at zero so adds and reads never
+/// Tally of counted operations per kind; every kind starts at zero so adds and reads never
 /// miss a key.
 /// </summary>
 class Operations
 {
     public string Name;
-    public Dictionary<Enum, int> subOperations { get; set; }
+    public Dictionary<SubOperation, int> subOperations { get; set; }
     public Operations(string newName)
     {
         Name = newName;
-        subOperations = new Dictionary<Enum, int>();
+        subOperations = new Dictionary<SubOperation, int>();
 
-        foreach (Enum sub in System.Enum.GetValues(typeof(Enum)))
+        foreach (SubOperation sub in Enum.GetValues(typeof(SubOperation)))
             subOperations[sub] = 0;
     }
 
     /// <summary>
-    /// Throws if Which is not a declared Enum value, since only those keys exist.
+    /// Throws if Which is not a declared SubOperation value, since only those keys exist.
     /// </summary>
-    public void addtoSubOperationByName(Enum Which, int amount) => subOperations[Which] += amount;
-    public int getSubOperationByName(Enum Which) => subOperations[Which];
+    public void addtoSubOperationByName(SubOperation Which, int amount) => subOperations[Which] += amount;
+    public int getSubOperationByName(SubOperation Which) => subOperations[Which];
 }
 
 
-enum Enum
+enum SubOperation
 {
     Addition,
     Subtraction,

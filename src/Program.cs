@@ -34,7 +34,7 @@ class Program
     {
         Operations tmp = new("All");
 
-        foreach (Enum key in System.Enum.GetValues(typeof(Enum)))
+        foreach (SubOperation key in Enum.GetValues(typeof(SubOperation)))
         {
             int sum = 0;
             foreach (Operations val in list)
@@ -45,7 +45,7 @@ class Program
         }
 
         int sumOfAll = 0;
-        foreach (Enum key in System.Enum.GetValues(typeof(Enum)))
+        foreach (SubOperation key in Enum.GetValues(typeof(SubOperation)))
         {
             sumOfAll += tmp.getSubOperationByName(key);
         }

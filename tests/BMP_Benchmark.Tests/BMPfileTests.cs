@@ -64,20 +64,20 @@ public class BMPfileTests
         byte[] bmp = Draw(file => file.drawFilledEllipse(new Coordinate(0, 1), 2, 1, 0xA5C3));
 
         AssertPixels(bmp, (x, y) => y == 1 ? x <= 2 : x == 0, 0xA5C3);
-        var expected = new Dictionary<BMP_Benchmark.Enum, int>
+        var expected = new Dictionary<SubOperation, int>
         {
-            [BMP_Benchmark.Enum.Addition] = 7 * 3 + 15 + 3 + 5,
-            [BMP_Benchmark.Enum.Subtraction] = 3 + 1,
-            [BMP_Benchmark.Enum.Multiplication] = 7 * 3 + 5 * 2,
-            [BMP_Benchmark.Enum.Division] = 7 * 2,
-            [BMP_Benchmark.Enum.bitShift] = 5 * 8,
-            [BMP_Benchmark.Enum.byteOr] = 0,
-            [BMP_Benchmark.Enum.byteAnd] = 5 * 2,
-            [BMP_Benchmark.Enum.byteNot] = 0,
-            [BMP_Benchmark.Enum.Cast] = 7 * 2 + 5 * 2,
-            [BMP_Benchmark.Enum.Logical] = 7 + 15 + 3 + 5 * 7,
-            [BMP_Benchmark.Enum.Pow] = 0,
-            [BMP_Benchmark.Enum.SinCos] = 0,
+            [SubOperation.Addition] = 7 * 3 + 15 + 3 + 5,
+            [SubOperation.Subtraction] = 3 + 1,
+            [SubOperation.Multiplication] = 7 * 3 + 5 * 2,
+            [SubOperation.Division] = 7 * 2,
+            [SubOperation.bitShift] = 5 * 8,
+            [SubOperation.byteOr] = 0,
+            [SubOperation.byteAnd] = 5 * 2,
+            [SubOperation.byteNot] = 0,
+            [SubOperation.Cast] = 7 * 2 + 5 * 2,
+            [SubOperation.Logical] = 7 + 15 + 3 + 5 * 7,
+            [SubOperation.Pow] = 0,
+            [SubOperation.SinCos] = 0,
         };
         Assert.Equal(expected, Globals.All.subOperations);
     }
@@ -85,6 +85,6 @@ public class BMPfileTests
     [Fact]
     public void AddingToAnUndeclaredKindThrows()
     {
-        Assert.Throws<KeyNotFoundException>(() => new Operations("x").addtoSubOperationByName((BMP_Benchmark.Enum)99, 1));
+        Assert.Throws<KeyNotFoundException>(() => new Operations("x").addtoSubOperationByName((SubOperation)99, 1));
     }
 }
